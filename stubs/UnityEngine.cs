@@ -390,19 +390,27 @@ namespace UnityEngine
 			Time.deltaTime = 0f;
 			Advertisements.Advertisement.isInitialized = false;
 			Advertisements.Advertisement.result = Advertisements.ShowResult.Finished;
-			var scripts = AppDomain.CurrentDomain.GetAssemblies ()
-				.Where (a => a.GetReferencedAssemblies ().Any (n => n.Name == typeof (EngineHost).Assembly.GetName ().Name))
-				.SelectMany (a => a.GetTypes ()).Where (t => t.IsSubclassOf (typeof (MonoBehaviour)));
-			foreach (var t in scripts) {
-				foreach (var f in t.GetFields (BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (!f.IsLiteral && !f.IsInitOnly) f.SetValue (null, f.FieldType.IsValueType ? Activator.CreateInstance (f.FieldType) : null);
-				t.TypeInitializer?.Invoke (null, null);
-			}
+			if (launchStatics != null)
+				foreach (var field in launchStatics) field.Key.SetValue (null, field.Value);
+		}
+
+		// The scripts' statics as they are before any script runs, taken when the first one wakes.
+		static Dictionary<FieldInfo, object> launchStatics;
+
+		static Dictionary<FieldInfo, object> Statics ()
+		{
+			var stubs = typeof (EngineHost).Assembly.GetName ().Name;
+			return AppDomain.CurrentDomain.GetAssemblies ()
+				.Where (a => a.GetReferencedAssemblies ().Any (n => n.Name == stubs))
+				.SelectMany (a => a.GetTypes ()).Where (t => t.IsSubclassOf (typeof (MonoBehaviour)))
+				.SelectMany (t => t.GetFields (BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				.Where (f => !f.IsLiteral && !f.IsInitOnly).ToDictionary (f => f, f => f.GetValue (null));
 		}
 
 		internal static void Wake (Component c)
 		{
 			if (!(c is MonoBehaviour m)) return;
+			launchStatics ??= Statics ();
 			if (!m.awoken) {
 				m.awoken = true;
 				Send (m, "Awake", null);

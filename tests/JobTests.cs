@@ -349,4 +349,22 @@ public class JobTests : FreshLaunch
 		Play ("wait 9");
 		Assert.True (dog.position.x < -8f);
 	}
+
+	[Fact]
+	public void ObjectiveIsTypedLetterByLetter ()
+	{
+		ToLevel (0);
+		Play ("wait 6");
+		Assert.Equal ("Find and Kill all terrorist!", Text ("objectiveText"));
+	}
+
+	[Fact]
+	public void DogSelectionOnGameOverBringsUpTheMenu ()
+	{
+		ToLevel (0);
+		Play ("hit 90", "wait 0.1", "call GameController WatchVideoNo", "call GuiController BtnController DogSelection");
+		Assert.True (SliderController.dogSelection);
+		Assert.True (Shown ("MainMenu"));
+		Assert.False (Shown ("GameOverPanel"));
+	}
 }

@@ -77,6 +77,8 @@ public class GuiController : MonoBehaviour {
 
         currentWord = "Find and Kill all terrorist!";
 
+        StartCoroutine (TypeText ());
+
     }
 	public void ButtonClick(){
 		if(PlayerPrefs.GetInt("sound")==1) {
@@ -307,6 +309,7 @@ public class GuiController : MonoBehaviour {
 					SliderController.dogSelection = true;
                     PlayerSelection_Script.loadedLevelName = "Menu";
                     loadingPanel.SetActive(true);
+                    SceneManager.LoadScene("Menu");
                     break;
 
             }
@@ -338,6 +341,7 @@ public class GuiController : MonoBehaviour {
 				SliderController.dogSelection = true;
 				PlayerSelection_Script.loadedLevelName = "Menu";
 				loadingPanel.SetActive(true);
+				SceneManager.LoadScene("Menu");
 				break;
 
 				// Doubling is granted only through the callback that AdVedioCallBack invokes.

@@ -13,7 +13,13 @@ public static class Host
 	{
 		Launch ();
 		string line;
-		while (!EngineHost.quit && (line = Console.ReadLine ()) != null) Do (line);
+		while (!EngineHost.quit && (line = Console.ReadLine ()) != null) {
+			try {
+				Do (line);
+			} catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) {
+				Console.WriteLine ("bad command " + line);
+			}
+		}
 	}
 
 	public static void Launch ()
@@ -49,7 +55,11 @@ public static class Host
 				enemy.SetActive (false);
 			break;
 		case "hit":
-			var player = GameObject.Find ("FPS Player").GetComponent<FPSPlayer> ();
+			var player = GameObject.Find ("FPS Player")?.GetComponent<FPSPlayer> ();
+			if (!player) {
+				Console.WriteLine ("unknown object FPS Player");
+				return;
+			}
 			player.hitPoints -= float.Parse (words [1]);
 			Console.WriteLine ("health " + player.hitPoints);
 			break;

@@ -216,6 +216,17 @@ public class JobTests : FreshLaunch
 	}
 
 	[Fact]
+	public void ReviveVideoSkippedLeavesThePanelOpen ()
+	{
+		ToLevel (0);
+		Advertisement.result = ShowResult.Skipped;
+		Play ("hit 90", "wait 0.1", "call GameController WatchVideoYes");
+		Assert.Equal (10f, Player.hitPoints);
+		Assert.True (Shown ("RewardAddPanel"));
+		Assert.Equal (0f, Time.timeScale);
+	}
+
+	[Fact]
 	public void ReviveRefusedEndsTheGame ()
 	{
 		ToLevel (0);

@@ -281,7 +281,7 @@ public class JobTests : FreshLaunch
 	{
 		ToLevel (0);
 		Win ();
-		Assert.InRange (MissionComplete.timeBonus, 47, 47);
+		Assert.Equal (47, MissionComplete.timeBonus);
 		Assert.Equal (1500 + 20 + 47, Coins);
 		Assert.Equal ("1567", Text ("totalScoreText"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("SelectLevel"));

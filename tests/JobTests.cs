@@ -38,7 +38,9 @@ public class JobTests : FreshLaunch
 
 		PlayerPrefs.SetInt ("TotalCoins", 10);
 		EngineHost.LoadScene ("Menu");
+		Play ("wait 0.1");
 		Assert.Equal (10, Coins);
+		Assert.Equal ("10", Text ("TotalCoins"));
 		Assert.False (Shown ("levelloading"));
 	}
 
@@ -295,7 +297,7 @@ public class JobTests : FreshLaunch
 	[Theory]
 	[InlineData (3, 40, true)]
 	[InlineData (9, 100, false)]
-	[InlineData (17, 0, false)]
+	[InlineData (17, 500, false)]
 	public void MissionRewardByKindOfLevel (int level, int bonus, bool withTime)
 	{
 		ToLevel (level);

@@ -156,7 +156,7 @@ public class GameController : MonoBehaviour {
         GuiController.gameOver = true;
         RewardAddPanel.SetActive(false);
         die = true;
-        Invoke("ShowGameOver", 2);
+        ShowGameOver ();
 
     }
     public void WatchVideoYes()

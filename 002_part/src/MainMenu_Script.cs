@@ -43,9 +43,9 @@ public class MainMenu_Script : MonoBehaviour {
 		// later balance on the next launch.
 		if (PlayerPrefs.GetInt ("FirstTimeCoins") == 0) {
 			PlayerPrefs.SetInt ("TotalCoins", 1500);
-			TotalCoins.text = PlayerPrefs.GetInt("TotalCoins").ToString();
 			PlayerPrefs.SetInt ("FirstTimeCoins", 1);
 		}
+		TotalCoins.text = PlayerPrefs.GetInt("TotalCoins").ToString();
 
 	}
 
@@ -292,7 +292,7 @@ public class MainMenu_Script : MonoBehaviour {
 		{
 		case ShowResult.Finished:
 			// The coins are added only when the video finishes; a failed video shows the
-			// congratulation dialog without adding coins.
+			// "not available" alert.
 			PlayerPrefs.SetInt ("TotalCoins", PlayerPrefs.GetInt ("TotalCoins") + cashAdded);
 			CloseDialogue ();
 			Congratulaion ();
@@ -306,7 +306,7 @@ public class MainMenu_Script : MonoBehaviour {
             Debug.LogWarning("Video failed to show.");
 			
 			CloseDialogue ();
-			Congratulaion ();
+			VideoNotShow ();
             break;
         }
     }

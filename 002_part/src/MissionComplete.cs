@@ -18,7 +18,7 @@ public class MissionComplete : MonoBehaviour {
 		// One coin per ten seconds on timeCount, e.g. 95.4 gives 9.
 		timeBonus = ((int)GameController.timeCount / 10);
 
-		// Only levels 0 to 5 add timeBonus to the balance; 6 to 15 add the mission bonus alone,
+		// Only levels 0 to 5 add timeBonus to the balance; later levels add the mission bonus alone,
 		// yet the panel still displays timeBonus.
 		if (PlayerPrefs.GetInt("SelectLevel") == 0)
 		{
@@ -102,8 +102,8 @@ public class MissionComplete : MonoBehaviour {
 		}
 		else
 		{
-			// Levels past 15 show 500 but nothing is added to TotalCoins.
 			missionCompleteBonus = 500;
+			PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") + missionCompleteBonus);
 		}
 
 		// Moves SelectLevel on and unlocks that level for the current scene key, which the picker
@@ -113,9 +113,7 @@ public class MissionComplete : MonoBehaviour {
 			int nextLevelNumber = PlayerPrefs.GetInt("SelectLevel") + 1;
 			PlayerPrefs.SetInt("SelectLevel", nextLevelNumber);
 			PlayerPrefs.SetInt(PlayerSelection_Script.loadedLevelName + "_level_"  + nextLevelNumber, 1);
-			// Parses as GetInt(...) + "1" string concatenation, so the key logged is not the one
-			// just written.
-			Debug.Log (PlayerSelection_Script.loadedLevelName+"_level_"+nextLevelNumber +"_"+ PlayerPrefs.GetInt(PlayerSelection_Script.loadedLevelName+"_level_"+PlayerPrefs.GetInt("SelectLevel")+1));
+			Debug.Log (PlayerSelection_Script.loadedLevelName+"_level_"+nextLevelNumber +"_"+ PlayerPrefs.GetInt(PlayerSelection_Script.loadedLevelName+"_level_"+nextLevelNumber));
 		}
 	}
 

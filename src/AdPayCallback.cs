@@ -7,35 +7,29 @@ public class AdPayCallback : MonoBehaviour
 	{
 		get
 		{
-			return AdPayCallback.mInstance;
+			return mInstance;
 		}
 	}
 
 	public void handleResult(string result)
 	{
 		Debug.Log("+++AdPayCallback handleResult: " + result);
-		bool flag = !string.IsNullOrEmpty(result);
-		if (flag)
+		if (!string.IsNullOrEmpty(result))
 		{
-			string[] array = result.Split(new char[]
+			string[] fields = result.Split(',');
+			if (fields[0].Equals("1"))
 			{
-				','
-			});
-			bool flag2 = array[0].Equals("1");
-			if (flag2)
-			{
-				Debug.Log("+++AdPayCallback payid : " + array[1]);
-				Debug.Log("+++AdPayCallback payStr : " + array[2]);
-				bool flag3 = this.callback != null || this.callback_Str != null;
-				if (flag3)
+				Debug.Log("+++AdPayCallback payid : " + fields[1]);
+				Debug.Log("+++AdPayCallback payStr : " + fields[2]);
+				if (callback != null || callback_Str != null)
 				{
 					PlayerPrefs.SetInt("NoAds", 1);
-					if (this.callback_Str != null)
+					if (callback_Str != null)
 					{
-						this.callback_Str(array[2]);
+						callback_Str(fields[2]);
 					}
-					this.callback = null;
-					this.callback_Str = null;
+					callback = null;
+					callback_Str = null;
 				}
 			}
 		}
@@ -44,18 +38,18 @@ public class AdPayCallback : MonoBehaviour
 	private void Awake()
 	{
 		Debug.Log("+++AdPayCallback Awake: ");
-		AdPayCallback.mInstance = this;
-		UnityEngine.Object.DontDestroyOnLoad(base.gameObject);
+		mInstance = this;
+		DontDestroyOnLoad(gameObject);
 	}
 
 	public void SetCallback(Action<string> action)
 	{
-		this.callback_Str = action;
+		callback_Str = action;
 	}
 
 	public void SetCallback(Action<int> action)
 	{
-		this.callback = action;
+		callback = action;
 	}
 
 	private Action<string> callback_Str;

@@ -7,24 +7,19 @@ public class AdVedioCallBack : MonoBehaviour
 	{
 		get
 		{
-			return AdVedioCallBack.mInstance;
+			return mInstance;
 		}
 	}
 
 	public void handleResult(string result)
 	{
 		Debug.Log("+++AdVedioCallBack handleResult: " + result);
-		bool flag = !string.IsNullOrEmpty(result);
-		if (flag)
+		if (!string.IsNullOrEmpty(result))
 		{
-			bool flag2 = result.Split(new char[]
+			if (result.Split(',')[0].Equals("1") && callback != null)
 			{
-				','
-			})[0].Equals("1");
-			if (flag2 && this.callback != null)
-			{
-				Action action = this.callback;
-				this.callback = null;
+				Action action = callback;
+				callback = null;
 				action();
 			}
 		}
@@ -33,13 +28,13 @@ public class AdVedioCallBack : MonoBehaviour
 	private void Awake()
 	{
 		Debug.Log("+++AdVedioCallBack Awake: ");
-		AdVedioCallBack.mInstance = this;
-		UnityEngine.Object.DontDestroyOnLoad(base.gameObject);
+		mInstance = this;
+		DontDestroyOnLoad(gameObject);
 	}
 
 	public void SetCallback(Action action)
 	{
-		this.callback = action;
+		callback = action;
 	}
 
 	private Action callback;

@@ -35,8 +35,7 @@ public class MainMenu_Script : MonoBehaviour {
 	bool IsShow;
 	void Start(){
 		rewardBasedVideo = RewardBasedVideoAd.Instance;
-		// -1 is Unity's SleepTimeout.NeverSleep, keeping the screen on.
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		IsShow = false;
 
 		// Gives the starting 1500 coins only once; the flag stops reinstalling from overwriting a

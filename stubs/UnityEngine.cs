@@ -266,6 +266,11 @@ namespace UnityEngine
 		public static int sleepTimeout;
 	}
 
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+	}
+
 	public static class Input
 	{
 		public static bool GetKeyUp (KeyCode key) { return EngineHost.keyUp == key; }

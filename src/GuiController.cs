@@ -43,7 +43,7 @@ public class GuiController : MonoBehaviour {
 	public Text timeText;
 	public Text enemiesText;
 	bool isMissionCompleteApear;
-	int remain;
+	int killed;
     public GameObject doubleCoins;
 
     string placementID = "rewardedVideo";
@@ -177,9 +177,9 @@ public class GuiController : MonoBehaviour {
 
 			// Counts objects tagged "Flesh" each frame, so the second number is TotalEnemies minus
 			// the tagged objects still in the scene.
-			remain = GameController.TotalEnemies - GameObject.FindGameObjectsWithTag ("Flesh").Length;
+			killed = GameController.TotalEnemies - GameObject.FindGameObjectsWithTag ("Flesh").Length;
 
-			enemiesText.text = GameController.TotalEnemies + "/" + remain;
+			enemiesText.text = GameController.TotalEnemies + "/" + killed;
 		}
 
         GameManager();

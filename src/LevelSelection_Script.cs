@@ -98,9 +98,9 @@ public class LevelSelection_Script : MonoBehaviour {
 		Adunion4Unity.Instance.ShowFullScreenAd("22");
 		// The button argument must be a numeric string; anything else throws before SelectLevel is
 		// saved.
-		int levelname = int.Parse (btnName);
-		Debug.Log ("level: " + levelname);
-		PlayerPrefs.SetInt ("SelectLevel", levelname);
+		int levelNumber = int.Parse (btnName);
+		Debug.Log ("level: " + levelNumber);
+		PlayerPrefs.SetInt ("SelectLevel", levelNumber);
 		StartCoroutine (showAdsLevel ());
 
     }

@@ -12,7 +12,7 @@ public class GameOverDogMovemet : MonoBehaviour {
     float rotationSpeed = 3f;
     float moveSpeed = 2f;
 
-    float number = 1f;
+    float targetNumber = 1f;
     public bool waitToMove;
 
     void Start()
@@ -46,9 +46,9 @@ public class GameOverDogMovemet : MonoBehaviour {
     }
     void DogMoveAfterGameOver()
     {
-        // number alternates between 1 and 2, walking the dog back and forth between target1 and
-        // target2.
-        if (number == 1)
+        // targetNumber alternates between 1 and 2, walking the dog back and forth between target1
+        // and target2.
+        if (targetNumber == 1)
         {
             float distance = (target1.position - transform.position).magnitude;
 
@@ -68,11 +68,11 @@ public class GameOverDogMovemet : MonoBehaviour {
             }
             if (distance < 1)
             {
-                number = 2;
+                targetNumber = 2;
             }
 
         }
-        else if (number == 2)
+        else if (targetNumber == 2)
         {
 
             float distance = (target2.position - transform.position).magnitude;
@@ -93,7 +93,7 @@ public class GameOverDogMovemet : MonoBehaviour {
 
             if (distance < 1)
             {
-                number = 1;
+                targetNumber = 1;
             }
 
         }

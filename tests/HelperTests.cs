@@ -20,7 +20,7 @@ public abstract class FreshLaunch
 }
 
 /// <summary>The pay result and the UI helpers, on objects made in the test.</summary>
-public class PartsTests : FreshLaunch
+public class HelperTests : FreshLaunch
 {
 	[Fact]
 	public void PayResultSetsNoAdsAndHandsOnTheString ()
